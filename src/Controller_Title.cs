@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Controller_Title : MonoBehaviour
+{
+    public UILabel m_label;
+}
