@@ -122,9 +122,9 @@ public class Host
             var owner = Objects(true).First(g => g.name == part[0]).transform;
             var parent = (Objects(true, owner.gameObject).FirstOrDefault(g => g.name == part[1]) ?? Objects(true).First(g => g.name == part[1])).transform;
             foreach (var child in Enumerable.Range(0, owner.childCount).Select(owner.GetChild).ToList())
-                if (part[2].Split(' ').Contains(BaseName(child.name))) child.parent = parent;
+                if (part[2].Split(' ').Intersect(new[] { child.name, BaseName(child.name) }).Any()) child.parent = parent;
         }
-        foreach (var go in Objects(true).Where(g => Hidden.Contains(BaseName(g.name))).ToList())
+        foreach (var go in Objects(true).Where(g => Hidden.Contains(g.name) || Hidden.Contains(BaseName(g.name))).ToList())
             go.SetActive(false);
 
         OnTyped(Game.m_UI.Openning.TextLabel, Game.m_UI.Openning, "Openning_Button_Switch");
@@ -196,6 +196,9 @@ public class Host
         ["TutorialPanel"] = new[] { typeof(UIPanel) },
         ["TextLabel"] = new[] { typeof(TypewriterEffect) },
         ["m_TalkBox_Label"] = new[] { typeof(TypewriterEffect) },
+        ["Continue_AD"] = new[] { typeof(UIButton) },
+        ["Connect_Internet"] = new[] { typeof(UIButton) },
+        ["Connect_Internet_Continue"] = new[] { typeof(UIButton) },
         ["Door"] = new[] { typeof(Animation) },
         ["Character"] = new[] { typeof(Animation) },
     };
