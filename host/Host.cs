@@ -124,6 +124,10 @@ public class Host
             foreach (var child in Enumerable.Range(0, owner.childCount).Select(owner.GetChild).ToList())
                 if (part[2].Split(' ').Intersect(new[] { child.name, BaseName(child.name) }).Any()) child.parent = parent;
         }
+        for (int i = 0; i < Game.m_UI.Book.Info_Fly_LabelList.Length; i++)
+            Game.m_UI.Book.Info_Fly_LabelList[i].transform.parent = Game.m_UI.Book.Info_Fly_SpriteList[i].transform;
+        for (int i = 0; i < Game.m_UI.Confirm.Info_Label.Length; i++)
+            Game.m_UI.Confirm.Info_Label[i].transform.parent = Game.m_UI.Confirm.Info_Sprite[i].transform;
         foreach (var go in Objects(true).Where(g => Hidden.Contains(g.name) || Hidden.Contains(BaseName(g.name))).ToList())
             go.SetActive(false);
 
@@ -153,12 +157,13 @@ public class Host
         "GameOpen:GameText:Character_Name TextLabel TypeWrite_Button Next_Tutorial_Button",
         "GameOpen:GameTutorial:SpriteList",
         "GameOpen:LoadDataList:TextList Load_Title",
+        "GameOpen:UI Root:LoadDataList",
         "GameOpen:Ending_Collect:Ending_Pool Ending_Right_Arrow Ending_Left_Arrow",
-        "Confirm:Info:Info_Sprite Info_Label",
+        "Confirm:Info:Info_Sprite",
         "Confirm:Paper:Paper_Label Paper_Sprite",
         "Confirm:Infinity_Info:Infinity_InfoIcon_Parent",
         "Confirm:Infinity_Store:Infinity_Store_Grid Infinity_Honor",
-        "Book:Info_Fly:Info_Fly_SpriteList Info_Fly_LabelList",
+        "Book:Info_Fly:Info_Fly_SpriteList",
         "Book:Info_Zombie:Description Description_02 m_Skel m_Skel_02",
         "Result:Result_Judge:Result_Judge_Text Result_Judge_Sprite",
         "Character:m_TalkBox:m_TalkBox_Label m_TalkBox_Skip",
@@ -232,7 +237,7 @@ public class Host
     static object Field(string name, string field, Type type, Transform parent)
     {
         var go = Make(name, parent, Extra.TryGetValue(field, out var extra) ? extra : Type.EmptyTypes);
-        if (field.Contains("Button")) go.AddComponent<UIButton>();
+        if (field.Contains("Button") || field.Contains("Arrow")) go.AddComponent<UIButton>();
         if (field == "SpriteList") Make("Light", go.transform);
         if (type == typeof(GameObject)) return go;
         if (type == typeof(Transform)) { go.AddComponent<UIGrid>(); return go.transform; }

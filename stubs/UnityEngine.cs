@@ -218,6 +218,7 @@ namespace UnityEngine
         public static void Clear()
         {
             roots.Clear(); coroutines.Clear(); invokes.Clear(); awoken.Clear(); started.Clear();
+            Time.time = fixedTime = 0f;
         }
 
         public static void LogException(Exception e)

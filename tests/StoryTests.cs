@@ -52,7 +52,7 @@ public class StoryTests
     {
         using var p = new Play(save: Play.Save(1));
         Assert.Contains("Paper_Label: News 1: the infection spreads.", p.Load());
-        var gate = p.Run("Stage_Set");
+        var gate = p.Run("Stage_Set", "wait 1");
         Assert.Contains("InfoLabel: Smells of rot.", gate);
         Assert.Equal(3, gate.Split("Quest_Button=").Length - 1);
         Assert.Contains("music: BG_Gate", gate);
