@@ -17,10 +17,10 @@ public sealed class Play : IDisposable
     public Host Host;
     public string Screen;
 
-    public Play(bool ad = false, bool online = false, SaveData save = null)
+    public Play(bool ad = false, SaveData save = null, string culture = "en-US")
     {
-        CultureInfo.CurrentUICulture = new CultureInfo("en-US");
-        Application.internetReachability = online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
+        CultureInfo.CurrentUICulture = new CultureInfo(culture);
+        Application.internetReachability = NetworkReachability.NotReachable;
         UnityEngine.Random.InitState(7);
         Directory.CreateDirectory(Dir);
         Application.persistentDataPath = Dir;
