@@ -172,7 +172,7 @@ public class Host
     static readonly string[] Hidden = ("Title Book Info_News Decision Warning Result_Character Connect_Internet Connect_Internet_Continue Continue_AD " +
         "Infinity_Score Info_Bonus LoadDataList Ending_Collect GameTutorial Background_Sprite Tutorial_All Tutorial Event_Zombie_Touch Infinity_Store " +
         "Ingame_Close Supervisor_Icon Fog Lightning Rain EventList Skip_Button Tutorial_Event_00 TutorialText_Background End_Label End_Button " +
-        "Next_Button Next_Openning_Button Next_Closing_Button Next_Day_Button m_TalkBox Event_01 Info_Zombie_Button").Split(' ');
+        "Next_Button Next_Openning_Button Next_Closing_Button Next_Day_Button m_TalkBox Event_01 Info_Zombie_Button Normal_Button Infinity_Button Infinity_Store_Button").Split(' ');
 
     static string BaseName(string name) => name.TrimEnd("0123456789".ToCharArray());
 
