@@ -213,7 +213,7 @@ public class Host
         ["Info_Fly_SpriteList"] = 8, ["Info_Fly_LabelList"] = 8, ["EventList"] = 4, ["Info_Sprite"] = 4, ["Info_Label"] = 4,
     };
 
-    static readonly string[] Clips = { "Character_Enter", "Character_Out", "Character_In", "Character_In_C", "Door_Open", "Door_Close", "Iron_Door_Open", "Iron_Door_Close" };
+    static readonly string[] AnimationClips = { "Character_Enter", "Character_Out", "Character_In", "Character_In_C", "Door_Open", "Door_Close", "Iron_Door_Open", "Iron_Door_Close" };
 
     // An object for each field of a scene component, with the components the game gets from it.
     static void Fill(Component owner, Transform parent)
@@ -255,7 +255,7 @@ public class Host
         {
             var c = go.AddComponent(type);
             if (c is Animation anim)
-                foreach (var clip in Clips) anim.AddClip(new AnimationClip { name = clip, length = 1f }, clip);
+                foreach (var clip in AnimationClips) anim.AddClip(new AnimationClip { name = clip, length = 1f }, clip);
         }
         return go;
     }
