@@ -172,7 +172,6 @@ namespace UnityEngine
     public sealed class Coroutine
     {
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        internal MonoBehaviour owner;
         internal float resumeAt;
         internal bool done;
     }
@@ -187,7 +186,7 @@ namespace UnityEngine
     {
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            var co = new Coroutine { owner = this };
+            var co = new Coroutine();
             co.stack.Push(routine);
             PlayerLoop.coroutines.Add(co);
             PlayerLoop.Step(co);
