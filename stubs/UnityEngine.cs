@@ -255,11 +255,12 @@ namespace UnityEngine
         {
             foreach (var b in Active()) if (awoken.Add(b)) Call(b, "Awake");
             foreach (var b in Active()) if (started.Add(b)) Call(b, "Start");
+            var active = Active();
             Time.deltaTime = deltaTime;
             for (; fixedTime + Time.fixedDeltaTime <= Time.time + deltaTime; fixedTime += Time.fixedDeltaTime)
-                foreach (var b in Active()) Call(b, "FixedUpdate");
+                foreach (var b in active) Call(b, "FixedUpdate");
             Time.time += deltaTime;
-            foreach (var b in Active()) Call(b, "Update");
+            foreach (var b in active) Call(b, "Update");
             foreach (var co in coroutines.ToList())
                 if (!co.done && co.resumeAt <= Time.time) Step(co);
             coroutines.RemoveAll(c => c.done);
