@@ -20,6 +20,7 @@ public class MenuTests
         Assert.Contains("LeftButton RightButton", page);
         page = p.Run("Info_BookPage_Fly_Open -");
         Assert.Contains("Info_Fly_LabelList7: [000000]Hint 7: check the eyes.[-]", page);
+        Assert.DoesNotContain("[000000][-]", page);
         Assert.DoesNotContain("Description", page);
         page = p.Run("Page_Arrow Right");
         Assert.Contains("Info_Fly_LabelList1: [000000]Hint 9: check the eyes.[-]", page);

@@ -65,7 +65,7 @@ public class StoryTests
         p.Load();
         p.Run("Stage_Set", "wait 1");
         float timer = p.Game.m_UI.Timer.value;
-        Assert.Contains("m_TalkBox_Label: ...hungry...", p.Run("click Quest_Button 2"));
+        Assert.Contains("m_TalkBox_Label: Here, they're clean.", p.Run("click Quest_Button 2"));
         Assert.Equal(2, p.Run("click m_TalkBox_Skip").Split("Quest_Button=").Length - 1);
         p.Run("Iron_Door_Open");
         Assert.Equal("Iron_Door_Open", p.Game.m_UI.Door.GetComponent<UnityEngine.Animation>().playing);
@@ -103,15 +103,19 @@ public class StoryTests
     }
 
     [Fact]
-    public void Kind_3_is_kept_out_only_by_the_iron_door()
+    public void Kind_3_is_kept_out_only_by_the_iron_door_and_day_5_clears_by_its_human()
     {
         using var p = new Play(save: Play.Save(4));
         p.Load();
         p.Run("Stage_Set", "wait 1", "Next_Stage_Chapter true");
+        Assert.Equal("Welcome in.", p.Game.m_UI.Result.Result_Judge_Text.text);
+        p.Run("wait 3", "Next_Stage_Chapter true");
         Assert.Equal("A zombie got in!", p.Game.m_UI.Result.Result_Judge_Text.text);
         p.Run("wait 2", "Iron_Door_Open", "Next_Stage_Chapter true");
         Assert.Equal("Zombie stopped!", p.Game.m_UI.Result.Result_Judge_Text.text);
-        Assert.Contains("People_Label: 10", p.Screen);
+        Assert.Contains("People_Label: 11", p.Screen);
+        Assert.Contains("People_Need_Label: 1/1", p.Screen);
+        Assert.Contains("Stamp=UI_Stamp_Pass", p.Run("wait 60", "Game_Over"));
     }
 
     [Fact]
