@@ -110,7 +110,7 @@ public class Host
         Game.TextList = Enumerable.Range(0, 24)
             .Select(i => Make("Text_" + i, Game.m_UI.Ingame_Tutorial.Option_Page.transform, typeof(UILabel)).GetComponent<UILabel>()).ToArray();
 
-        Active(Game.m_UI.Title.gameObject, Game.m_UI.Title.gameObject, gm, "Openning_Set").Target_Script = Game.m_UI.Title;
+        Active(Game.m_UI.Title.gameObject, Game.m_UI.Title.gameObject, null, null).Target_Script = Game.m_UI.Title;
         var skip = Game.m_UI.Character.m_TalkBox_Skip;
         var close = new EventDelegate(Active(skip, Game.m_UI.Character.m_TalkBox, gm, "Quest_Set"), "Active_GameObject");
         close.parameters[0].value = 0f;

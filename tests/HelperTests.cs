@@ -11,14 +11,16 @@ public class HelperTests
         Enumerable.Range(0, p.Game.m_Sound.Sound_Pool.childCount).Count(i => p.Game.m_Sound.Sound_Pool.GetChild(i).gameObject.activeSelf);
 
     [Fact]
-    public void Title_click_hides_the_title_and_starts_the_opening_in_play()
+    public void Title_click_hides_the_title_after_its_delay_and_starts_nothing()
     {
         using var p = new Play();
         Assert.Contains("m_label: DAY 1", p.Run(ToTitle));
-        var screen = p.Run("Title.Active_GameObject 1", "wait 2");
+        var state = p.Game.m_Game_State;
+        Assert.Contains("m_label: DAY 1", p.Run("Title.Active_GameObject 3"));
+        var screen = p.Run("wait 2");
         Assert.DoesNotContain("m_label", screen);
-        Assert.Contains("TextLabel: First day, rookie.", screen);
-        Assert.Equal(GameManager_ControlCenter.Game_State.Play, p.Game.m_Game_State);
+        Assert.DoesNotContain("TextLabel", screen);
+        Assert.Equal(state, p.Game.m_Game_State);
         p.Run("Title.Active_Script 0.5");
         Assert.False(p.Game.m_UI.Title.enabled);
         p.Game.m_UI.Title.gameObject.SetActive(true);
