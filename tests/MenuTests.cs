@@ -76,20 +76,24 @@ public class MenuTests
     }
 
     [Fact]
-    public void Save_slot_survives_a_restart_and_resumes_day_people_and_keys()
+    public void Save_slot_survives_a_restart_and_resumes_day_people_keys_and_its_own_favour()
     {
-        using var p = new Play(save: Play.Save(3, people: 7, keys: ("Day_1_Open", "Help")));
+        using var p = new Play(save: Play.Save(0, people: 7, favor: new GameManager_ControlCenter.Favor(1, 0, 0, 0, 0, -1, 0), keys: ("Day_1_Open", "Help")));
         p.Load();
         var slots = p.Run("Game_Data_Open Save");
-        Assert.Contains("TextList0: Day : 4 / People : 7", slots);
+        Assert.Contains("TextList0: Day : 1 / People : 7", slots);
         Assert.Contains("TextList1: -", slots);
-        p.Run("Game_Data_Load 1");
+        p.Run("Game_Data_Load 1", "Stage_Set", "wait 1", "Next_Stage_Chapter true", "wait 60", "Game_Over", "Result_Day");
+        p.Run("Result_Day_Talk Belle", "Result_Decision_Set", "Result_Day_Choice 0", "Option_Page_Open", "Option_Page_Close");
+        Assert.Equal(2, p.Stat.Favorlist.Belle);
+        Assert.Equal(1, GeneralClass.Data_Load<SaveData>("PlayerData.dat").Play_DataList[1].Favorlist.Belle);
         p.Host = new Host(p.Dir);
-        Assert.Contains("TextList1: Day : 4 / People : 7", p.Run("Game_Data_Open Load"));
+        Assert.Contains("TextList1: Day : 1 / People : 7", p.Run("Game_Data_Open Load"));
         var resumed = p.Run("Game_Data_Load 1");
-        Assert.Contains("Day_Label: Day / 4", resumed);
+        Assert.Contains("Day_Label: Day / 1", resumed);
         Assert.Contains("People_Label: 7", resumed);
         Assert.Equal("Help", p.Stat.Find_Key("Day_1_Open"));
+        Assert.Equal(1, p.Stat.Favorlist.Belle);
     }
 
     [Fact]

@@ -3609,7 +3609,7 @@ public class GameManager_ControlCenter : MonoBehaviour {
                     m_Player_Stat.Reputation = m_Play_Save_Data.Play_DataList[idx].Reputation;
                     m_Player_Stat.Tutorial = m_Play_Save_Data.Play_DataList[idx].Tutorial;
                     m_Player_Stat.Language = m_Play_Save_Data.Play_DataList[idx].Language;
-                    m_Player_Stat.Favorlist = m_Play_Save_Data.Play_DataList[idx].Favorlist;
+                    m_Player_Stat.Favorlist = GeneralClass.CopyData_Class(m_Player_Stat.Favorlist, m_Play_Save_Data.Play_DataList[idx].Favorlist);
                     m_Player_Stat.Sound_BG_Switch = m_Play_Save_Data.Play_DataList[idx].Sound_BG_Switch;
                     m_Player_Stat.Sound_SF_Switch = m_Play_Save_Data.Play_DataList[idx].Sound_SF_Switch;
                     m_Player_Stat.Keylist = GeneralClass.CopyList(m_Play_Save_Data.Play_DataList[idx].Keylist);
@@ -3633,7 +3633,7 @@ public class GameManager_ControlCenter : MonoBehaviour {
                 m_Play_Save_Data.Play_DataList[idx].Reputation = m_Player_Stat.Reputation;
                 m_Play_Save_Data.Play_DataList[idx].Tutorial = m_Player_Stat.Tutorial;
                 m_Play_Save_Data.Play_DataList[idx].Language = m_Player_Stat.Language;
-                m_Play_Save_Data.Play_DataList[idx].Favorlist = m_Player_Stat.Favorlist;
+                m_Play_Save_Data.Play_DataList[idx].Favorlist = GeneralClass.CopyData_Class(m_Play_Save_Data.Play_DataList[idx].Favorlist, m_Player_Stat.Favorlist);
                 m_Play_Save_Data.Play_DataList[idx].Sound_BG_Switch = m_Player_Stat.Sound_BG_Switch;
                 m_Play_Save_Data.Play_DataList[idx].Sound_SF_Switch = m_Player_Stat.Sound_SF_Switch;
                 m_Play_Save_Data.Play_DataList[idx].Keylist = GeneralClass.CopyList(m_Player_Stat.Keylist);
