@@ -12,6 +12,7 @@ public class Controller_Audio : MonoBehaviour
             this.gameObject.SetActive(true);
             m_Audio_Effect_Player.clip = m_AudioList_Effect[playnumber];
             m_Audio_Effect_Player.Play();
+            CancelInvoke("Active_Off");
             Invoke("Active_Off", m_AudioList_Effect[playnumber].length);
         }
     }
@@ -27,6 +28,7 @@ public class Controller_Audio : MonoBehaviour
                     this.gameObject.SetActive(true);
                     m_Audio_Effect_Player.clip = m_AudioList_Effect[j];
                     m_Audio_Effect_Player.Play();
+                    CancelInvoke("Active_Off");
                     Invoke("Active_Off", m_AudioList_Effect[j].length);
                     break;
                 }

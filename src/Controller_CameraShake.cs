@@ -20,7 +20,7 @@ public class Controller_CameraShake : MonoBehaviour {
         else
         {
             Shake = 0.0f;															// Stop shaking since shake has reach the original position value.
-            transform.position = Vector3.zero;										// Resets shake.
+            transform.position = OriginalPos;										// Resets shake.
         }
     }
 

@@ -196,6 +196,9 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) =>
             PlayerLoop.invokes.Add((this, methodName, Time.time + time));
 
+        public void CancelInvoke(string methodName) =>
+            PlayerLoop.invokes.RemoveAll(i => i.target == this && i.method == methodName);
+
         public static void print(object message) => Debug.Log(message);
     }
 

@@ -42,23 +42,34 @@ public class HelperTests
         Assert.Equal(1, Playing(p));
         p.Host.Advance(0.5f);
         Assert.Equal(0, Playing(p));
+        var player = p.Game.m_Sound.Sound_Pool.GetChild(0).GetComponent<Controller_Audio>();
+        player.Audio_Play_Effect(1);
+        p.Host.Advance(0.3f);
+        player.Audio_Play_Effect_String("SE_Warning");
+        p.Host.Advance(0.4f);
+        Assert.True(player.gameObject.activeSelf);
+        p.Host.Advance(0.7f);
+        Assert.False(player.gameObject.activeSelf);
         p.Run("Option_Sound_Set SF");
         p.Game.Effect_Sound_Play("SE_Stamp");
         Assert.Equal(0, Playing(p));
     }
 
     [Fact]
-    public void Camera_shakes_for_its_time_then_rests_at_the_origin()
+    public void Camera_shakes_for_its_time_then_rests_where_it_started()
     {
         using var p = new Play(save: Play.Save(1));
+        var camera = PlayerLoop.roots.First(g => g.name == "Camera").transform;
+        var start = new Vector3(0, 0, -10);
+        camera.position = camera.GetComponent<Controller_CameraShake>().OriginalPos = start;
         p.Load();
+        Assert.Equal(start, camera.position);
         p.Run("Stage_Set", "wait 1");
         p.Game.Next_Stage_Chapter(true);
-        var camera = PlayerLoop.roots.First(g => g.name == "Camera").transform;
         p.Host.Advance(1.4f);
-        Assert.NotEqual(Vector3.zero, camera.position);
+        Assert.NotEqual(start, camera.position);
         p.Host.Advance(0.4f);
-        Assert.Equal(Vector3.zero, camera.position);
+        Assert.Equal(start, camera.position);
     }
 
     [Fact]

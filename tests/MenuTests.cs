@@ -8,7 +8,9 @@ public class MenuTests
     [Fact]
     public void Info_book_turns_zombie_pages_by_two_and_hint_pages_by_eight()
     {
-        using var p = new Play(save: Play.Save(8));
+        var save = Play.Save(8);
+        save.Play_DataList[1].Day = 0;
+        using var p = new Play(save: save);
         p.Load();
         var page = p.Run("Info_BookPage_Open -");
         Assert.Contains("Description: Zombie kind 0.", page);
@@ -27,6 +29,11 @@ public class MenuTests
         Assert.DoesNotContain("Info_Fly_LabelList2", page);
         Assert.Contains("LeftButton", page);
         Assert.DoesNotContain("Info_Fly_LabelList", p.Run("Info_BookPage_Close"));
+        p.Run("Info_BookPage_Open -", "Page_Arrow Right", "Page_Arrow Right", "Game_Data_Open Load", "Game_Data_Load 1");
+        page = p.Run("Info_BookPage_Open -");
+        Assert.Contains("Description: Zombie kind 0.", page);
+        Assert.DoesNotContain("LeftButton", page);
+        Assert.Contains("Info_Fly_LabelList1: [000000]Hint 1: check the eyes.[-]", p.Run("Info_BookPage_Fly_Open -"));
     }
 
     [Fact]

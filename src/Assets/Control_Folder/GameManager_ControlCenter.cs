@@ -153,7 +153,7 @@ public class GameManager_ControlCenter : MonoBehaviour {
             if (Time_Left_Enemy > 0)
             {
                 Time_Left_Enemy -= Time.deltaTime;
-                m_UI.Timer.value = Time_Left_Enemy * (1f - (3-m_DataLoad.info_Day.dataArray[Stage_PlayIdx].Battery) * 0.1f) * 100f / Time_Total_Enemy * 0.01f;
+                m_UI.Timer.value = Time_Left_Enemy * (m_Game_Mode == Game_Mode.Infinity ? 1f : 1f - (3-m_DataLoad.info_Day.dataArray[Stage_PlayIdx].Battery) * 0.1f) * 100f / Time_Total_Enemy * 0.01f;
             }
 
             if (m_Game_State == Game_State.Play)
@@ -821,6 +821,10 @@ public class GameManager_ControlCenter : MonoBehaviour {
             check_Supervisor = false;
         }
 
+        m_UI.Ingame_Tutorial.Fog.SetActive(false);
+        m_UI.Ingame_Tutorial.Lightning.SetActive(false);
+        m_UI.Ingame_Tutorial.Rain[0].SetActive(false);
+        m_UI.Ingame_Tutorial.Rain[1].SetActive(false);
         for (int i = 0; i < m_DAY.Weather.Length; i++)
         {
             if (m_DAY.Weather[i] == 1)
@@ -835,13 +839,6 @@ public class GameManager_ControlCenter : MonoBehaviour {
             {
                 m_UI.Ingame_Tutorial.Rain[0].SetActive(true);
                 m_UI.Ingame_Tutorial.Rain[1].SetActive(true);
-            }
-            else
-            {
-                m_UI.Ingame_Tutorial.Fog.SetActive(false);
-                m_UI.Ingame_Tutorial.Lightning.SetActive(false);
-                m_UI.Ingame_Tutorial.Rain[0].SetActive(false);
-                m_UI.Ingame_Tutorial.Rain[1].SetActive(false);
             }
         }
 
@@ -865,6 +862,10 @@ public class GameManager_ControlCenter : MonoBehaviour {
         else if (m_Game_Mode == Game_Mode.Infinity)
         {
             int random = Random.Range(0, 4);
+            m_UI.Ingame_Tutorial.Fog.SetActive(false);
+            m_UI.Ingame_Tutorial.Lightning.SetActive(false);
+            m_UI.Ingame_Tutorial.Rain[0].SetActive(false);
+            m_UI.Ingame_Tutorial.Rain[1].SetActive(false);
             if (random == 1)
             {
                 m_UI.Ingame_Tutorial.Fog.SetActive(true);
@@ -877,13 +878,6 @@ public class GameManager_ControlCenter : MonoBehaviour {
             {
                 m_UI.Ingame_Tutorial.Rain[0].SetActive(true);
                 m_UI.Ingame_Tutorial.Rain[1].SetActive(true);
-            }
-            else
-            {
-                m_UI.Ingame_Tutorial.Fog.SetActive(false);
-                m_UI.Ingame_Tutorial.Lightning.SetActive(false);
-                m_UI.Ingame_Tutorial.Rain[0].SetActive(false);
-                m_UI.Ingame_Tutorial.Rain[1].SetActive(false);
             }
             m_UI.Ingame_Tutorial.Iron_Button.SetActive(true);
             for (int i = 0; i < 3; i++)
@@ -1737,6 +1731,8 @@ public class GameManager_ControlCenter : MonoBehaviour {
 
         m_UI.Ingame_Tutorial.Iron_Door.transform.localPosition = new Vector3(-7, 443, 0);
         Check_Iron_Door_Open = false;
+        BookPage_Idx = 0;
+        BookPage_Fly_Idx = 0;
 
         Stage_Info_Set(Stage_PlayIdx);
 
@@ -2424,6 +2420,7 @@ public class GameManager_ControlCenter : MonoBehaviour {
                     {
                         break;
                     }
+                    data = null;
                 }
             }
             else
@@ -3466,10 +3463,10 @@ public class GameManager_ControlCenter : MonoBehaviour {
             m_Player_Stat.Favorlist.Supervisor = 3;
             m_Player_Stat.Favorlist.Neo = -2;
 
-            m_Play_Save_Data.Game_Clear = true;
             m_Play_Save_Data = new Player_Save_Data(0, new List<Player_Stat>() { new Player_Stat(0, -1, 10, 0, m_Player_Stat.Language, new Favor(0, 0, 0, 0, 0, 0, 0), new List<Key> { }) ,
                                                                                                             new Player_Stat(0, -1, 10, 0, m_Player_Stat.Language, new Favor(0, 0, 0, 0, 0, 0, 0), new List<Key> { }),
                                                                                                             new Player_Stat(0, -1, 10, 0, m_Player_Stat.Language, new Favor(0, 0, 0, 0, 0, 0, 0), new List<Key> { })}, "Kr", false, new List<int>(), true, true);
+            m_Play_Save_Data.Game_Clear = true;
 
             List<string> check_Character = new List<string>();
             string debugs = string.Empty;
