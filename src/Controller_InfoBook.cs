@@ -27,13 +27,13 @@ public class Controller_InfoBook : MonoBehaviour
     public GameObject Info_Zombie_Button;
     public GameObject Info_Fly_Button;
 
-    ////초파리 스파인을 적용.
+    //도감 스파인을 적용.
     public void AnimationPlay(string animName, bool repeat)
     {
         m_Skel.state.SetAnimation(0, animName, repeat);
     }
 
-    //초파리 스파인 새로고침.
+    //도감 스파인 새로고침.
     public void ReplaceSkel(string atlasName, string skinName, int pageNumber = 0)
     {
         m_Bone = null;
@@ -51,7 +51,7 @@ public class Controller_InfoBook : MonoBehaviour
         }
     }
 
-    //초파리 스파인 스킨 적용.
+    //도감 스파인 스킨 적용.
     public void SetSkin(string skinName, int pageNumber = 0)
     {
         if (pageNumber == 0)
@@ -66,7 +66,7 @@ public class Controller_InfoBook : MonoBehaviour
         }
     }
 
-    //초파리 스파인 본 적용.
+    //도감 스파인 본 적용.
     public void SetBone(string name)
     {
         m_Bone = m_Skel.skeleton.FindBone(name);

@@ -11,7 +11,7 @@ public class Controller_InfoConfirm : MonoBehaviour
     public GameObject Paper; //종이.
 
     public UILabel Paper_Label; //종이 레이블.
-    public UISprite Paper_Sprite; //종이 레이블.
+    public UISprite Paper_Sprite; //종이 스프라이트.
 
     public GameObject Info_OpenButton; //인포 오른쪽 버튼.
 

@@ -19,7 +19,7 @@ public class Controller_InfoFly : MonoBehaviour
         m_Skel.state.SetAnimation(0, animName, repeat);
     }
 
-    //초파리 스파인 스킨 적용.
+    //초파리 스파인 새로고침.
     public void ReplaceSkel(string atlasName, string skinName)
     {
         m_Bone = null;

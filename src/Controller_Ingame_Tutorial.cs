@@ -26,20 +26,20 @@ public class Controller_Ingame_Tutorial : MonoBehaviour
 
     public GameObject Option_Page; //옵션 페이지.
 
-    public UILabel BG_Label; //밝기 레이블.
+    public UILabel BG_Label; //배경음 레이블.
 
-    public UISprite[] BG_Sprite; //밝기 스프라이트.
+    public UISprite[] BG_Sprite; //배경음 스프라이트.
 
-    public UILabel SF_Label; //밝기 레이블.
+    public UILabel SF_Label; //효과음 레이블.
 
-    public UISprite[] SF_Sprite; //배경음 스프라이트.
+    public UISprite[] SF_Sprite; //효과음 스프라이트.
 
 
 
     public GameObject Ingame_Close; //마지막 대화 판 객체.
     public GameObject Ingame_Close_Shutter; //셔터 판 객체.
     public GameObject Ingame_Close_Character_Sprite; //캐릭터 판 객체.
-    public GameObject Ingame_Close_Character_Talk; //캐릭터 판 객체.
+    public GameObject Ingame_Close_Character_Talk; //캐릭터 대사 판 객체.
     public GameObject Ingame_Close_Skip_Button; //캐릭터 건너뛰기 판 객체.
 
     public GameObject Supervisor_Icon; //관리자 타입 글씨 판 객체.
