@@ -1168,9 +1168,9 @@ public class GameManager_ControlCenter : MonoBehaviour {
             }
             else
             {
-                Result_ResponseData m_miss_Data = m_DataLoad.result_response.dataArray[m_Data.Result_correct[Random.Range(0, m_Data.Result_correct.Length)]];
-                m_UI.Result.Result_Judge_Text.text = Translate_Text(m_miss_Data.Ko);
-                m_UI.Result.Result_Judge_Sprite.spriteName = m_miss_Data.Spritename;
+                Result_ResponseData m_correct_Data = m_DataLoad.result_response.dataArray[m_Data.Result_correct[Random.Range(0, m_Data.Result_correct.Length)]];
+                m_UI.Result.Result_Judge_Text.text = Translate_Text(m_correct_Data.Ko);
+                m_UI.Result.Result_Judge_Sprite.spriteName = m_correct_Data.Spritename;
                 m_UI.Result.Result_Judge_Sprite.MakePixelPerfect();
             }
             m_UI.Character.GetComponent<Animation>().Play("Character_Out");
@@ -4037,12 +4037,12 @@ public class GameManager_ControlCenter : MonoBehaviour {
         public string Find_Key(string keyName)
         {
             Key findKey = Keylist.Find(obj => obj.Key_Name == keyName);
-            string a = string.Empty;
+            string value = string.Empty;
             if (findKey != null)
             {
-                a = findKey.Key_Value;
+                value = findKey.Key_Value;
             }
-            return a;
+            return value;
         }
 
         public void Delete_Key(Key key)
