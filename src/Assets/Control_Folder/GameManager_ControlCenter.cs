@@ -1484,8 +1484,7 @@ public class GameManager_ControlCenter : MonoBehaviour {
 
     public void Quest_Set()
     {
-        List<int> fakeQuest = new List<int>();
-        fakeQuest = GeneralClass.CopyList(Quest_AnswerList);
+        List<int> fakeQuest = GeneralClass.CopyList(Quest_AnswerList);
 
         for (int j = 0; j < 3; j++)
         {
@@ -2114,23 +2113,23 @@ public class GameManager_ControlCenter : MonoBehaviour {
                                 switch (keyList_Value_Mark[l])
                                 {
                                     case "<":
-                                        if ((temp_favor >= int.Parse(keyList_Value[l])))
+                                        if (temp_favor >= int.Parse(keyList_Value[l]))
                                             check_favor = false;
                                         break;
                                     case "<=":
-                                        if ((temp_favor > int.Parse(keyList_Value[l])))
+                                        if (temp_favor > int.Parse(keyList_Value[l]))
                                             check_favor = false;
                                         break;
                                     case "=":
-                                        if ((temp_favor != int.Parse(keyList_Value[l])))
+                                        if (temp_favor != int.Parse(keyList_Value[l]))
                                             check_favor = false;
                                         break;
                                     case ">":
-                                        if ((temp_favor <= int.Parse(keyList_Value[l])))
+                                        if (temp_favor <= int.Parse(keyList_Value[l]))
                                             check_favor = false;
                                         break;
                                     case ">=":
-                                        if ((temp_favor < int.Parse(keyList_Value[l])))
+                                        if (temp_favor < int.Parse(keyList_Value[l]))
                                             check_favor = false;
                                         break;
                                 }
@@ -3067,8 +3066,7 @@ public class GameManager_ControlCenter : MonoBehaviour {
 
     public string Text_Color(string text)
     {
-        string returnString = "[000000]" + text.Replace("\\n", "\n") + "[-]";
-        return returnString;
+        return "[000000]" + text.Replace("\\n", "\n") + "[-]";
     }
 
     public static SkeletonDataAsset FindSkel(string name)
