@@ -808,6 +808,10 @@ public class GameManager_ControlCenter : MonoBehaviour {
     }
     private void Event_Stage_Set()
     {
+        m_UI.Ingame_Tutorial.Fog.SetActive(false);
+        m_UI.Ingame_Tutorial.Lightning.SetActive(false);
+        m_UI.Ingame_Tutorial.Rain[0].SetActive(false);
+        m_UI.Ingame_Tutorial.Rain[1].SetActive(false);
         if(m_Game_Mode == Game_Mode.Normal)
         { 
         if (m_DAY.Supervisor == 1)
@@ -821,10 +825,6 @@ public class GameManager_ControlCenter : MonoBehaviour {
             check_Supervisor = false;
         }
 
-        m_UI.Ingame_Tutorial.Fog.SetActive(false);
-        m_UI.Ingame_Tutorial.Lightning.SetActive(false);
-        m_UI.Ingame_Tutorial.Rain[0].SetActive(false);
-        m_UI.Ingame_Tutorial.Rain[1].SetActive(false);
         for (int i = 0; i < m_DAY.Weather.Length; i++)
         {
             if (m_DAY.Weather[i] == 1)
@@ -862,10 +862,6 @@ public class GameManager_ControlCenter : MonoBehaviour {
         else if (m_Game_Mode == Game_Mode.Infinity)
         {
             int random = Random.Range(0, 4);
-            m_UI.Ingame_Tutorial.Fog.SetActive(false);
-            m_UI.Ingame_Tutorial.Lightning.SetActive(false);
-            m_UI.Ingame_Tutorial.Rain[0].SetActive(false);
-            m_UI.Ingame_Tutorial.Rain[1].SetActive(false);
             if (random == 1)
             {
                 m_UI.Ingame_Tutorial.Fog.SetActive(true);
